@@ -69,16 +69,6 @@ namespace DaldaDor
         }
 
         /// <summary>
-        /// Accepts only absolute http or https URIs, so a relative path, a file path or any other
-        /// scheme from the list is never handed to the shell.
-        /// </summary>
-        private static bool IsWebLink(string link)
-        {
-            return Uri.TryCreate(link, UriKind.Absolute, out var uri)
-                && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps);
-        }
-
-        /// <summary>
         /// Maps bare file names to their full paths across the whole tree, ignoring case. When two
         /// folders hold the same name, the first path enumerated wins and later ones are skipped,
         /// so lookups by name return only one of the duplicates.
@@ -534,7 +524,7 @@ namespace DaldaDor
         }
         private async void sponsorPictureBox_Click(object sender, EventArgs e)
         {
-            // Index 3 of the list is not read by any handler here.
+            // Index 3 of the list is the sponsor image that Form1_Load shows; a click opens 4.
             string link = await GetLinks(linkUrl, 4);
             if (!string.IsNullOrEmpty(link) && IsWebLink(link))
             {
@@ -542,20 +532,5 @@ namespace DaldaDor
             }
 
         }
-        #region Dispose
-        /// <summary>
-        /// Disposes the designer component container only on an explicit dispose, and then lets the
-        /// base form release its controls.
-        /// </summary>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
-        #endregion
     }
 }

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
 using System.Windows.Forms;
 using AssetsTools.NET;
 using AssetsTools.NET.Extra;
@@ -12,6 +15,73 @@ namespace DaldaDor
 {
     public partial class Form1 : Form
     {
+        private Dictionary<string, string> fileIndex;
+        private string linkUrl = ConfigurationManager.AppSettings["linkUrl"];//link listesinin adresi App.config'de
+
+        public Form1()
+        {
+            Form2 açılış = new Form2();//açılış ekranı biraz görünüp kapanıyor
+            açılış.Show();
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(1500);
+            açılış.Close();
+            InitializeComponent();
+        }
+
+        private async void Form1_Load(object sender, EventArgs e)
+        {
+            string sponsor = await GetLinks(linkUrl, 3);//sponsor resmi
+            if (IsWebLink(sponsor))
+            {
+                sponsorPictureBox.LoadAsync(sponsor);
+            }
+        }
+
+        private static bool oyunKontrol(string klasör, string exeIsmi, int exeBoyut)
+        {
+            string exeYolu = Path.Combine(klasör, exeIsmi);
+            if (!File.Exists(exeYolu))
+            {
+                boyut = true;//oyun yok
+                return false;
+            }
+            if (new FileInfo(exeYolu).Length < exeBoyut)
+            {
+                boyut = false;//exe boyutu tutmuyor
+                return false;
+            }
+            return true;
+        }
+
+        private async void Downloader(string oyunKlasörü, string dataKlasörü, string exeIsmi, int exeBoyut, AssetReplaceInfo[] list, bool hasCatalog, bool isBase64Encoded)
+        {
+            await InstallPatch(exeIsmi, exeBoyut, hasCatalog, oyunKlasörü, dataKlasörü, list, isBase64Encoded);
+        }
+
+        private void dosyaseç_Click(object sender, EventArgs e)
+        {
+            CommonOpenFileDialog dialog = new CommonOpenFileDialog();
+            dialog.IsFolderPicker = true;
+            if (dialog.ShowDialog() == CommonFileDialogResult.Ok)
+            {
+                dosyakonumu.Text = dialog.FileName;
+            }
+        }
+
+        private void steamButton_Click(object sender, EventArgs e)
+        {
+            epicButton_Click(sender, e);//steam ile epic aynı kurulum
+        }
+
+        private void kapatmabutonresmi_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+
+        private void altaalmabutonresmi_Click(object sender, EventArgs e)
+        {
+            this.WindowState = FormWindowState.Minimized;
+        }
 
         private void epicButton_Click(object sender, EventArgs e)
         {
