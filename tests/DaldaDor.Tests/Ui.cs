@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -30,28 +31,47 @@ namespace DaldaDor.Tests
         public Action<Form> OnDialog;
         private readonly HashSet<Form> seen = new HashSet<Form>();
 
-        public static void Run(Action<Ui> body)
+        private static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+
+        /// <summary>
+        /// One UI thread serves every test: Mono's WindowsFormsSynchronizationContext posts to the
+        /// thread that first created it.
+        /// </summary>
+        static Ui()
         {
-            Exception error = null;
             var thread = new Thread(() =>
             {
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-                var ui = new Ui();
-                var timer = new System.Windows.Forms.Timer { Interval = 50 };
-                timer.Tick += (s, e) => ui.CloseDialogs();
-                timer.Start();
-                try { body(ui); }
-                catch (Exception ex) { error = ex; }
-                finally
-                {
-                    timer.Dispose();
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-                        form.Dispose();
-                }
-            });
+                foreach (Action action in work.GetConsumingEnumerable())
+                    action();
+            }) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            thread.Join();
+        }
+
+        public static void Run(Action<Ui> body)
+        {
+            Exception error = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                work.Add(() =>
+                {
+                    var ui = new Ui();
+                    var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                    timer.Tick += (s, e) => ui.CloseDialogs();
+                    timer.Start();
+                    try { body(ui); }
+                    catch (Exception ex) { error = ex; }
+                    finally
+                    {
+                        timer.Dispose();
+                        foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                            form.Dispose();
+                        done.Set();
+                    }
+                });
+                done.Wait();
+            }
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
         }
@@ -96,15 +116,16 @@ namespace DaldaDor.Tests
             }
         }
 
-        public T Await<T>(System.Threading.Tasks.Task<T> task)
+        public void Await(System.Threading.Tasks.Task task)
         {
             Pump(() => task.IsCompleted);
-            return task.Result;
+            task.GetAwaiter().GetResult();
         }
 
+        /// <summary>Reads a field of owner, or a static field of Form1 when owner is null.</summary>
         public static T Get<T>(object owner, string name)
         {
-            return (T)FindField(owner.GetType(), name).GetValue(owner);
+            return (T)FindField(owner?.GetType() ?? typeof(Form1), name).GetValue(owner);
         }
 
         public static void Set(object owner, string name, object value)
