@@ -113,6 +113,7 @@ namespace DaldaDor
             this.altkaplama.Name = "altkaplama";
             this.altkaplama.Size = new System.Drawing.Size(1075, 596);
             this.altkaplama.TabIndex = 4;
+            this.altkaplama.MouseEnter += new System.EventHandler(this.altkaplama_MouseEnter);
             // 
             // progressBar1
             // 
@@ -134,6 +135,8 @@ namespace DaldaDor
             this.youtubelogo.TabIndex = 14;
             this.youtubelogo.TabStop = false;
             this.youtubelogo.Click += new System.EventHandler(this.youtubelogo_Click);
+            this.youtubelogo.MouseEnter += new System.EventHandler(this.youtubelogo_MouseEnter);
+            this.youtubelogo.MouseLeave += new System.EventHandler(this.youtubelogo_MouseLeave);
             // 
             // sitelogo
             // 
@@ -147,6 +150,7 @@ namespace DaldaDor
             this.sitelogo.TabIndex = 13;
             this.sitelogo.TabStop = false;
             this.sitelogo.Click += new System.EventHandler(this.sitelogo_Click);
+            this.sitelogo.MouseEnter += new System.EventHandler(this.sitelogo_MouseEnter);
             // 
             // oyunfotosu
             // 
@@ -174,6 +178,8 @@ namespace DaldaDor
             this.gamepassButton.Text = "Y  Ü  K  L  E";
             this.gamepassButton.UseVisualStyleBackColor = false;
             this.gamepassButton.Click += new System.EventHandler(this.gamepassButton_Click);
+            this.gamepassButton.MouseEnter += new System.EventHandler(this.gamepassButton_MouseEnter);
+            this.gamepassButton.MouseLeave += new System.EventHandler(this.gamepassButton_MouseLeave);
             // 
             // epicButton
             // 
@@ -190,6 +196,8 @@ namespace DaldaDor
             this.epicButton.Text = "Y  Ü  K  L  E";
             this.epicButton.UseVisualStyleBackColor = false;
             this.epicButton.Click += new System.EventHandler(this.epicButton_Click);
+            this.epicButton.MouseEnter += new System.EventHandler(this.epicButton_MouseEnter);
+            this.epicButton.MouseLeave += new System.EventHandler(this.epicButton_MouseLeave);
             // 
             // steamButton
             // 
@@ -206,6 +214,8 @@ namespace DaldaDor
             this.steamButton.Text = "Y  Ü  K  L  E";
             this.steamButton.UseVisualStyleBackColor = false;
             this.steamButton.Click += new System.EventHandler(this.steamButton_Click);
+            this.steamButton.MouseEnter += new System.EventHandler(this.steamButton_MouseEnter);
+            this.steamButton.MouseLeave += new System.EventHandler(this.steamButton_MouseLeave);
             // 
             // label1
             // 
@@ -245,6 +255,7 @@ namespace DaldaDor
             this.discordlogo.TabIndex = 8;
             this.discordlogo.TabStop = false;
             this.discordlogo.Click += new System.EventHandler(this.discordlogo_Click);
+            this.discordlogo.MouseEnter += new System.EventHandler(this.discordlogo_MouseEnter);
             // 
             // dosyakonumu
             // 

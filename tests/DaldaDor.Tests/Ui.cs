@@ -41,13 +41,45 @@ namespace DaldaDor.Tests
         {
             var thread = new Thread(() =>
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                SynchronizationContext.SetSynchronizationContext(context = new Context());
                 foreach (Action action in work.GetConsumingEnumerable())
                     action();
             }) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
         }
+
+        /// <summary>
+        /// Hands on to Windows Forms' context and records what a posted callback throws, such as
+        /// an exception leaving an async void handler, as Application.ThreadException would see it.
+        /// </summary>
+        private sealed class Context : SynchronizationContext
+        {
+            private readonly SynchronizationContext forms = new WindowsFormsSynchronizationContext();
+
+            public override void Post(SendOrPostCallback callback, object state)
+            {
+                forms.Post(s =>
+                {
+                    try { callback(s); }
+                    catch (Exception ex) { current?.Errors.Add(ex); }
+                }, state);
+            }
+
+            public override void Send(SendOrPostCallback callback, object state)
+            {
+                forms.Send(callback, state);
+            }
+
+            public override SynchronizationContext CreateCopy()
+            {
+                return this;
+            }
+        }
+
+        private static Context context;
+        private static Ui current;
+        public readonly List<Exception> Errors = new List<Exception>();
 
         public static void Run(Action<Ui> body)
         {
@@ -56,7 +88,7 @@ namespace DaldaDor.Tests
             {
                 work.Add(() =>
                 {
-                    var ui = new Ui();
+                    var ui = current = new Ui();
                     var timer = new System.Windows.Forms.Timer { Interval = 50 };
                     timer.Tick += (s, e) => ui.CloseDialogs();
                     timer.Start();
@@ -99,7 +131,10 @@ namespace DaldaDor.Tests
         {
             var form = new Form1();
             Set(form, "linkUrl", linkUrl);
+            // Mono puts its own context in place whenever a form is made or shown.
+            SynchronizationContext.SetSynchronizationContext(context);
             form.Show();
+            SynchronizationContext.SetSynchronizationContext(context);
             Application.DoEvents();
             return form;
         }
