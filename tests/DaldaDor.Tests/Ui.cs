@@ -19,7 +19,7 @@ using Xunit;
 namespace DaldaDor.Tests
 {
     /// <summary>
-    /// Runs a test on its own UI thread with the Windows Forms synchronization context that
+    /// Runs each test on the one UI thread, with the Windows Forms synchronization context that
     /// Application.Run would install, and closes every message box while recording its text.
     /// </summary>
     internal sealed class Ui
@@ -197,17 +197,16 @@ namespace DaldaDor.Tests
     {
         private readonly HttpListener listener = new HttpListener();
         public readonly string Root;
-        public readonly List<string> Requests = new List<string>();
-        public readonly byte[] Png;
 
         public LinkList(params string[] lines)
         {
             Root = "http://127.0.0.1:" + FreePort() + "/";
+            byte[] png;
             using (var bitmap = new System.Drawing.Bitmap(3, 5))
             using (var ms = new MemoryStream())
             {
                 bitmap.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
-                Png = ms.ToArray();
+                png = ms.ToArray();
             }
             byte[] text = Encoding.UTF8.GetBytes(string.Join("\n", lines.Select(l => l.Replace("{root}", Root))) + "\n");
             listener.Prefixes.Add(Root);
@@ -219,8 +218,7 @@ namespace DaldaDor.Tests
                     HttpListenerContext context;
                     try { context = listener.GetContext(); }
                     catch { return; }
-                    lock (Requests) Requests.Add(context.Request.Url.AbsolutePath);
-                    byte[] body = context.Request.Url.AbsolutePath == "/sponsor.png" ? Png : text;
+                    byte[] body = context.Request.Url.AbsolutePath == "/sponsor.png" ? png : text;
                     context.Response.OutputStream.Write(body, 0, body.Length);
                     context.Response.Close();
                 }
