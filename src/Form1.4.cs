@@ -269,6 +269,10 @@ namespace DaldaDor
                             finally
                             {
                                 try { bundleInst?.file?.Close(); } catch { }
+                                // The manager hands a cached instance to a later load of the same
+                                // path, so the closed bundle is unloaded and another group of this
+                                // bundle reads the rewritten file.
+                                manager.UnloadBundleFile(bundleInst);
                             }
                         }
                         else

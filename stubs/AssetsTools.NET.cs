@@ -112,13 +112,17 @@ namespace AssetsTools.NET
 
     public class AssetBundleFile
     {
-        public AssetBundleBlockAndDirInfo BlockAndDirInfo { get; } = new AssetBundleBlockAndDirInfo();
+        private readonly AssetBundleBlockAndDirInfo blockAndDirInfo = new AssetBundleBlockAndDirInfo();
+        private bool closed;
+
+        /// <summary>Like the library's reader, a closed bundle can no longer be read.</summary>
+        public AssetBundleBlockAndDirInfo BlockAndDirInfo => closed ? throw new ObjectDisposedException("AssetBundleFile") : blockAndDirInfo;
 
         internal AssetBundleFile(string path)
         {
             using (var zip = new ZipArchive(File.OpenRead(path), ZipArchiveMode.Read))
             {
-                BlockAndDirInfo.DirectoryInfos = zip.Entries.Select(entry =>
+                blockAndDirInfo.DirectoryInfos = zip.Entries.Select(entry =>
                 {
                     using (Stream stream = entry.Open())
                     using (var ms = new MemoryStream())
@@ -150,6 +154,7 @@ namespace AssetsTools.NET
 
         public void Close()
         {
+            closed = true;
         }
     }
 
@@ -204,6 +209,8 @@ namespace AssetsTools.NET.Extra
     public class AssetsManager
     {
         private byte[] classPackage;
+        /// <summary>As in the library, a bundle loaded again by the same path gets the loaded instance.</summary>
+        private readonly Dictionary<string, BundleFileInstance> bundles = new Dictionary<string, BundleFileInstance>(StringComparer.OrdinalIgnoreCase);
 
         public void LoadClassPackage(Stream stream)
         {
@@ -222,7 +229,17 @@ namespace AssetsTools.NET.Extra
 
         public BundleFileInstance LoadBundleFile(string path, bool unpackIfPacked)
         {
-            return new BundleFileInstance { file = new AssetBundleFile(path) };
+            path = Path.GetFullPath(path);
+            if (!bundles.TryGetValue(path, out BundleFileInstance bundle))
+                bundles[path] = bundle = new BundleFileInstance { file = new AssetBundleFile(path) };
+            return bundle;
+        }
+
+        public void UnloadBundleFile(BundleFileInstance bundle)
+        {
+            bundle.file.Close();
+            foreach (string path in bundles.Where(pair => pair.Value == bundle).Select(pair => pair.Key).ToList())
+                bundles.Remove(path);
         }
 
         public AssetsFileInstance LoadAssetsFileFromBundle(BundleFileInstance bundle, int index, bool loadDeps)
@@ -245,6 +262,8 @@ namespace AssetsTools.NET.Extra
 
         public void UnloadAll(bool unloadClassData)
         {
+            foreach (BundleFileInstance bundle in bundles.Values.ToList())
+                UnloadBundleFile(bundle);
             if (unloadClassData)
                 classPackage = null;
         }

@@ -231,6 +231,32 @@ namespace DaldaDor.Tests
         }
 
         [Fact]
+        public void TwoEntriesOfOneBundleAreBothReplaced()
+        {
+            using (var game = new Game())
+            using (var links = new LinkList("yok"))
+            {
+                using (var zip = new System.IO.Compression.ZipArchive(File.Open(game.BundlePath, FileMode.Open), System.IO.Compression.ZipArchiveMode.Update))
+                using (var writer = new StreamWriter(zip.CreateEntry("CAB-iki").Open()))
+                    writer.Write("{\"UnityVersion\":\"2022.3.0f1\",\"Assets\":[{\"PathId\":5,\"ClassId\":49,\"Name\":\"ITEM\",\"Data\":\"b3JpZ2luYWw=\"}]}");
+                AssetReplaceInfo second = Item("ITEM");
+                second.ResourcesFile = "CAB-iki";
+
+                Ui.Run(ui =>
+                {
+                    Form1 form = ui.ShowForm(links.Url);
+                    Ui.Get<TextBox>(form, "dosyakonumu").Text = game.Dir;
+                    ui.Await(form.InstallPatch("FHUOR2.exe", 409600, false, game.Dir, "FHUOR2_Data", new[] { Item("STRING"), second }, false));
+                    Assert.Equal(new[] { Bekleyin, Kuruldu }, ui.Messages);
+                });
+
+                string payload = Convert.ToBase64String(Payload(second.RawDatFile));
+                Assert.Equal(payload, (string)game.BundleAssets()[27]["Data"]);
+                Assert.Equal(payload, (string)game.BundleAssets("CAB-iki")[5]["Data"]);
+            }
+        }
+
+        [Fact]
         public void LooseAssetsFileIsRewrittenWithTheDecodedPayload()
         {
             using (var game = new Game())

@@ -259,11 +259,11 @@ namespace DaldaDor.Tests
         public string Aa => Path.Combine(Dir, "FHUOR2_Data", "StreamingAssets", "aa");
         public string BundlePath => Path.Combine(Aa, "StandaloneWindows64", Bundle);
 
-        /// <summary>The assets of the CAB entry in the scripts bundle, keyed by path ID.</summary>
-        public Dictionary<long, Newtonsoft.Json.Linq.JObject> BundleAssets()
+        /// <summary>The assets of an entry (the CAB one unless named) in the scripts bundle, keyed by path ID.</summary>
+        public Dictionary<long, Newtonsoft.Json.Linq.JObject> BundleAssets(string entry = Entry)
         {
             using (var zip = new System.IO.Compression.ZipArchive(File.OpenRead(BundlePath)))
-            using (var reader = new StreamReader(zip.GetEntry(Entry).Open()))
+            using (var reader = new StreamReader(zip.GetEntry(entry).Open()))
                 return Newtonsoft.Json.Linq.JObject.Parse(reader.ReadToEnd())["Assets"]
                     .Cast<Newtonsoft.Json.Linq.JObject>().ToDictionary(a => (long)a["PathId"]);
         }
