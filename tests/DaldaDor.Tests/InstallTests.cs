@@ -185,11 +185,11 @@ namespace DaldaDor.Tests
         }
 
         /// <summary>Runs InstallPatch on a stand-in game with the given list, as Downloader does.</summary>
-        private static void Install(Game game, LinkList links, Ui ui, AssetReplaceInfo item, bool isBase64Encoded = false)
+        private static void Install(Game game, LinkList links, Ui ui, AssetReplaceInfo[] list, bool isBase64Encoded = false)
         {
             Form1 form = ui.ShowForm(links.Url);
             Ui.Get<TextBox>(form, "dosyakonumu").Text = game.Dir;
-            ui.Await(form.InstallPatch("FHUOR2.exe", 409600, false, game.Dir, "FHUOR2_Data", new[] { item }, isBase64Encoded));
+            ui.Await(form.InstallPatch("FHUOR2.exe", 409600, false, game.Dir, "FHUOR2_Data", list, isBase64Encoded));
         }
 
         private static AssetReplaceInfo Item(string assetName)
@@ -218,7 +218,7 @@ namespace DaldaDor.Tests
 
                 Ui.Run(ui =>
                 {
-                    Install(game, links, ui, item);
+                    Install(game, links, ui, new[] { item });
                     string missing = "STRING bulunamadı (Bundle: " + Game.Bundle + " -> " + Game.Entry + ").";
                     Assert.Equal(found ? new[] { Bekleyin, Kuruldu } : new[] { Bekleyin, missing, Kuruldu }, ui.Messages);
                 });
@@ -244,9 +244,7 @@ namespace DaldaDor.Tests
 
                 Ui.Run(ui =>
                 {
-                    Form1 form = ui.ShowForm(links.Url);
-                    Ui.Get<TextBox>(form, "dosyakonumu").Text = game.Dir;
-                    ui.Await(form.InstallPatch("FHUOR2.exe", 409600, false, game.Dir, "FHUOR2_Data", new[] { Item("STRING"), second }, false));
+                    Install(game, links, ui, new[] { Item("STRING"), second });
                     Assert.Equal(new[] { Bekleyin, Kuruldu }, ui.Messages);
                 });
 
@@ -269,7 +267,7 @@ namespace DaldaDor.Tests
 
                 Ui.Run(ui =>
                 {
-                    Install(game, links, ui, item, isBase64Encoded: true);
+                    Install(game, links, ui, new[] { item }, isBase64Encoded: true);
                     Assert.Equal(new[] { Bekleyin, Kuruldu }, ui.Messages);
                 });
 
@@ -299,7 +297,7 @@ namespace DaldaDor.Tests
 
                 Ui.Run(ui =>
                 {
-                    Install(game, links, ui, item);
+                    Install(game, links, ui, new[] { item });
                     Assert.Equal(goesOn ? new[] { Bekleyin, message, Kuruldu } : new[] { Bekleyin, message }, ui.Messages);
                 });
 
