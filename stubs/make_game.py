@@ -6,7 +6,7 @@ Usage: make_game.py DIR
 Writes a plain stand-in install into DIR, in the stand-in file format of stubs/AssetsTools.NET.cs:
 FHUOR2.exe of 409600 bytes, FHUOR2_Data/StreamingAssets/aa/catalog.json whose m_ExtraDataString is
 base64 of UTF-16LE text holding several "m_Crc":<digits> values, and the scripts bundle (a ZIP)
-whose CAB entry holds a TextAsset for each AssetName of ReplaceList (src/Form1.3.cs) beside a few
+whose CAB entry holds a TextAsset for each AssetName of ReplaceList (src/Form1.ReplaceList.cs) beside a few
 assets of other names and classes.
 """
 import base64
@@ -40,7 +40,7 @@ def main(root):
     with open(os.path.join(aa, "catalog.json"), "w") as f:
         json.dump(catalog, f)
 
-    source = os.path.join(os.path.dirname(os.path.abspath(__file__)), "..", "src", "Form1.3.cs")
+    source = os.path.join(os.path.dirname(os.path.abspath(__file__)), "..", "src", "Form1.ReplaceList.cs")
     with open(source, encoding="utf-8") as f:
         names = re.findall(r'AssetName = "([^"]+)"', f.read())
     assets = [asset(i + 1, 49, name, "original " + name) for i, name in enumerate(names)]
