@@ -121,7 +121,7 @@ namespace DaldaDor
             ReadOnlySpan<byte> pattern = Encoding.Unicode.GetBytes("\"m_Crc\":");
             // Encoding.Unicode is little-endian UTF-16, so each of these is two bytes: the ASCII
             // code followed by a zero byte.
-            ReadOnlySpan<byte> asman0 = Encoding.Unicode.GetBytes("0");
+            ReadOnlySpan<byte> sifir = Encoding.Unicode.GetBytes("0");
             ReadOnlySpan<byte> bosluk = Encoding.Unicode.GetBytes(" ");
 
             
@@ -167,8 +167,8 @@ namespace DaldaDor
                 {
                     int outStart = offset + veri0;
                     // ilk karakter
-                    binaryData[outStart] = asman0[0];
-                    binaryData[outStart + 1] = asman0[1];
+                    binaryData[outStart] = sifir[0];
+                    binaryData[outStart + 1] = sifir[1];
                     // kalan sayı karakterleri boşlukla kapla
                     for (int i = outStart + 2; i < (offset + end); i += 2)
                     {
@@ -202,7 +202,7 @@ namespace DaldaDor
         /// oyunKontrol accepts the folder, executable name and size. A missing resource or a failed
         /// write shows a message, and the loop moves on to the next resource.
         /// </summary>
-        private async void Downloader2(string[] resourceNames, string exeIsmi, int exeboyut, List<(string turkce, string orijinal)> collectionArray)//indirme-unite unpacker ksımı için kodlar
+        private async void Downloader2(string[] resourceNames, string exeIsmi, int exeboyut, List<(string turkce, string orijinal)> renamePairs)//indirme-unite unpacker ksımı için kodlar
         {//oyun yolunu kontrol ediyor
             if (oyunKontrol(dosyakonumu.Text, exeIsmi, exeboyut))
             {
@@ -210,7 +210,7 @@ namespace DaldaDor
 
                 foreach (string resourceName in resourceNames)
                 {
-                    string ResourceNaming = "";
+                    string manifestName = "";
                     string cleanedName = "";
 
                     // For a name with a slash, the whole name minus "DaldaDor." becomes the
@@ -221,18 +221,18 @@ namespace DaldaDor
                     if (lastSlashIndex >= 0)
                     {
                         cleanedName = resourceName.Replace("DaldaDor.", "");  // ara yolu temizle
-                        ResourceNaming = resourceName.Substring(lastSlashIndex + 1);
+                        manifestName = resourceName.Substring(lastSlashIndex + 1);
                     }
                     else
                     {
-                        ResourceNaming = resourceName;
+                        manifestName = resourceName;
                     }
                     //giden yolu düzenliyor
-                    using (Stream stream = currentAssembly.GetManifestResourceStream(ResourceNaming))
+                    using (Stream stream = currentAssembly.GetManifestResourceStream(manifestName))
                     {
                         if (stream == null) //Dosya kodun içine gömülü mü diye baakıyor bulamazssa uyarı verip devam ediyor tüm mapagerlar vb için yapıyor 
                         {
-                            MessageBox.Show("Kaynak bulunamadı: " + ResourceNaming, "Solmevo Çeviri");
+                            MessageBox.Show("Kaynak bulunamadı: " + manifestName, "Solmevo Çeviri");
                             continue; // Null referans hatası önlemek için 
                         }
 
@@ -240,7 +240,7 @@ namespace DaldaDor
                         {
                             string yeniDosyaYol = "";
 
-                            string cleanedResourceName = ResourceNaming.Replace("DaldaDor.", "");
+                            string cleanedResourceName = manifestName.Replace("DaldaDor.", "");
 
                             // Nested targets get their folder created first, because FileStream
                             // cannot create missing directories.
@@ -260,7 +260,7 @@ namespace DaldaDor
                                 yeniDosyaYol = System.IO.Path.Combine(dosyakonumu.Text, cleanedResourceName);
                             }
 
-                            (string turkce, string orj) line = collectionArray
+                            (string turkce, string orj) line = renamePairs
                             .FirstOrDefault(s => s.orijinal == cleanedResourceName);
 
                             // A collection pair whose orijinal equals the resource name renames
@@ -300,25 +300,25 @@ namespace DaldaDor
             }
             else
             {
-                // The 1 or 2 prefix depends on the boyut field.
-                string s = boyut ? "1: Oyun bulunamadı!" : "2: Oyun bulunamadı!";
+                // The 1 or 2 prefix depends on the oyunYok field.
+                string s = oyunYok ? "1: Oyun bulunamadı!" : "2: Oyun bulunamadı!";
                 MessageBox.Show(s, "Solmevo Çeviri");
             }
         }
 
         /// <summary>
-        /// With a numeric pathIdGet, it looks up that one asset and returns it, or returns null
+        /// With a numeric pathId, it looks up that one asset and returns it, or returns null
         /// when the ID is unknown or reading its fields throws. Even when m_Name does not match
-        /// pathIdText, it still reaches the final return info. Without an ID, it matches the
+        /// assetName, it still reaches the final return info. Without an ID, it matches the
         /// normalized names against a cache keyed by m_Name and by m_Name plus ".asset".
         /// </summary>
         private static AssetFileInfo FindByNameScan(
             AssetsManager am,
             AssetsFileInstance inst,
-            IEnumerable<string> names, string pathIdGet, string pathIdText)
+            IEnumerable<string> names, string pathId, string assetName)
         {
             // 1) Hash girilmişse: direkt AssetInfo'yu çek, kimlik için m_Name'i doğrula
-            if (!string.IsNullOrEmpty(pathIdGet) && long.TryParse(pathIdGet, out var idHash))
+            if (!string.IsNullOrEmpty(pathId) && long.TryParse(pathId, out var idHash))
             {
                 var info = inst.file.GetAssetInfo(idHash); // AssetFileInfo veya null döner
                 if (info == null) return null;
@@ -329,7 +329,7 @@ namespace DaldaDor
                     if (HasField(baseField, "m_Name"))
                     {
                         var nm = Normalize(baseField["m_Name"].AsString);
-                        var nmText = Normalize(pathIdText);
+                        var nmText = Normalize(assetName);
                         if (string.Equals(nm, nmText, StringComparison.OrdinalIgnoreCase) ||
                             string.Equals(nm + ".asset", nmText, StringComparison.OrdinalIgnoreCase))
                             return info;

@@ -242,8 +242,8 @@ namespace DaldaDor
                                     // The bundle is written to a separate file inside dataDir,
                                     // named after Unity3DBundle, because the loaded original is
                                     // still being read while Write runs.
-                                    string tmp3 = Path.Combine(dataDir, group.Key.Unity3DBundle + "_Solmevo.uncompressed");
-                                    using (var bw = new AssetsFileWriter(tmp3))
+                                    string tmpBundle = Path.Combine(dataDir, group.Key.Unity3DBundle + "_Solmevo.uncompressed");
+                                    using (var bw = new AssetsFileWriter(tmpBundle))
                                     {
                                         bundle.Write(bw, 0);
                                     }
@@ -255,8 +255,8 @@ namespace DaldaDor
                                     afi.file.Close();
                                     bundleInst.file.Close();
                                     SetProgress(Math.Min(uiPct + 25, 95));
-                                    System.IO.File.Copy(tmp3, bundlePath, overwrite: true);
-                                    System.IO.File.Delete(tmp3);
+                                    System.IO.File.Copy(tmpBundle, bundlePath, overwrite: true);
+                                    System.IO.File.Delete(tmpBundle);
                                 }
                                 finally
                                 {
@@ -401,22 +401,22 @@ namespace DaldaDor
             MessageBox.Show("Türkçe yama kuruldu!", "Solmevo Çeviri");
             System.Threading.Thread.Sleep(750);
 
-            string tg1 = await GetLinks(linkUrl, 5);
-            if (IsWebLink(tg1))
+            string link1 = await GetLinks(linkUrl, 5);
+            if (IsWebLink(link1))
             {
-                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo { FileName = tg1, UseShellExecute = true });
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo { FileName = link1, UseShellExecute = true });
             }
 
-            string tg2 = await GetLinks(linkUrl, 6);
-            if (IsWebLink(tg2))
+            string link2 = await GetLinks(linkUrl, 6);
+            if (IsWebLink(link2))
             {
-                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo { FileName = tg2, UseShellExecute = true });
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo { FileName = link2, UseShellExecute = true });
             }
 
-            string tg4 = await GetLinks(linkUrl, 7);
-            if (IsWebLink(tg4))
+            string link3 = await GetLinks(linkUrl, 7);
+            if (IsWebLink(link3))
             {
-                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo { FileName = tg4, UseShellExecute = true });
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo { FileName = link3, UseShellExecute = true });
             }
 
             progressBar1.Visible = false;

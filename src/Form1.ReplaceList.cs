@@ -235,7 +235,7 @@ new AssetReplaceInfo
         private static readonly ConditionalWeakTable<AssetsFileInstance, Dictionary<string, AssetFileInfo>> _nameCache
     = new ConditionalWeakTable<AssetsFileInstance, Dictionary<string, AssetFileInfo>>();
 
-        private static bool boyut = true;
-        private static List<(string, string)> collectionArray = new List<(string, string)>();
+        private static bool oyunYok = true;
+        private static List<(string, string)> renamePairs = new List<(string, string)>();
     }
 }

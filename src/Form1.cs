@@ -42,12 +42,12 @@ namespace DaldaDor
             string exeYolu = Path.Combine(klasör, exeIsmi);
             if (!File.Exists(exeYolu))
             {
-                boyut = true;//oyun yok
+                oyunYok = true;//oyun yok
                 return false;
             }
             if (new FileInfo(exeYolu).Length < exeBoyut)
             {
-                boyut = false;//exe boyutu tutmuyor
+                oyunYok = false;//exe boyutu tutmuyor
                 return false;
             }
             return true;
@@ -952,12 +952,12 @@ namespace DaldaDor
             "FHUOR2_Data//StreamingAssets//aa//StandaloneWindows64//DaldaDor.ccscripts_assets_reward_21.json_374bc282bb80bef67c08bd672dd70c3c.bundle",
             "FHUOR2_Data//StreamingAssets//aa//StandaloneWindows64//DaldaDor.ccscripts_assets_reward_final.json_bfa4e757fb30284ec51cb74099ca0ae7.bundle",
             };
-            collectionArray.Add(("", ""));
+            renamePairs.Add(("", ""));
 
             string exeDosyaIsmi = "FHUOR2.exe";
             int esikbayt = 409600;
 
-            Downloader2(dosyalar, exeDosyaIsmi, esikbayt, collectionArray);
+            Downloader2(dosyalar, exeDosyaIsmi, esikbayt, renamePairs);
 
             Downloader(dosyakonumu.Text, "FHUOR2_Data", exeDosyaIsmi, esikbayt, ReplaceList, true, false);
         }
