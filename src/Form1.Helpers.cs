@@ -131,7 +131,6 @@ namespace DaldaDor
             // arama is a slice of binaryData, and offset is the position of that slice's start in
             // binaryData. It turns slice indexes back into absolute indexes.
             int offset = 0;     // şu anki konum
-            int found = 0;      // bulunan eşleşme sayısı
 
             while (true)
             {
@@ -140,12 +139,8 @@ namespace DaldaDor
                 // index 10 therefore sits at absolute index 66.
                 int idx = arama.IndexOf(pattern);
                 if (idx == -1) break;
-                found++;
 
-                int start = idx + pattern.Length; // "m_Crc": sonrasındaki değerin başladığı konum
-                
-
-                int veri0 = start;// Veri üstüne yazılacağı için alıyorum.
+                int veri0 = idx + pattern.Length; // "m_Crc": sonrasındaki değerin başladığı konum
                 // Skips UTF-16 spaces two bytes at a time, so a value written as ": 123" is found
                 // after its padding.
                 for (; veri0 + 1 < arama.Length && arama.Slice(veri0, 2).SequenceEqual(bosluk); veri0 += 2) { }// boşlukları atla
@@ -155,7 +150,7 @@ namespace DaldaDor
                 int end = veri0;
                 // A digit counts only when its high byte is zero, so only ASCII digits encoded as
                 // UTF-16 are consumed. The bound end + 1 < arama.Length keeps both bytes in range.
-                for (; end + 1 < arama.Length && arama[end] >= (byte)'0' && arama[end] <= (byte)'9' && (arama[end + 1] == 0); end += 2)
+                for (; end + 1 < arama.Length && arama[end] >= '0' && arama[end] <= '9' && (arama[end + 1] == 0); end += 2)
                 {
             
                 }// UTF-16 rakamların sonuna kadar ilerle

@@ -145,14 +145,12 @@ namespace DaldaDor
                                 }
 
                                 AssetsFileInstance afi = manager.LoadAssetsFileFromBundle(bundleInst, entryIndex, true);
-                                var afile = afi.file;
-
                                 try
                                 {
                                     // A class database is loaded at most once per Unity version
                                     // string. Metadata without a version is keyed by the empty
                                     // string.
-                                    string uver = afile.Metadata.UnityVersion ?? "";
+                                    string uver = afi.file.Metadata.UnityVersion ?? "";
                                     if (!loadedUnity.Contains(uver))
                                     {
                                         manager.LoadClassDatabaseFromPackage(uver);
