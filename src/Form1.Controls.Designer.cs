@@ -1,14 +1,5 @@
 using System.Windows.Forms;
 using System;
-using System.IO.Compression;
-using System.Net.Http;
-using System.Text;
-using Microsoft.WindowsAPICodePack.Dialogs;
-using AssetsTools.NET;
-using Newtonsoft.Json;
-using AssetsTools.NET.Extra;
-using System.Runtime.CompilerServices;
-using DaldaDor.Properties; 
 
 namespace DaldaDor
 

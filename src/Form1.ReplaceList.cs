@@ -1,7 +1,4 @@
-using Microsoft.WindowsAPICodePack.Dialogs;
-using System.IO.Compression;
 using AssetsTools.NET;
-using Newtonsoft.Json;
 using System.Net.Http;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -3,13 +3,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Windows.Forms;
-using AssetsTools.NET;
-using AssetsTools.NET.Extra;
 using Microsoft.WindowsAPICodePack.Dialogs;
-using Newtonsoft.Json;
-using System.Net.Http;
-using System.Net.Security;
-using System.Windows;
 
 namespace DaldaDor
 {

@@ -2,15 +2,7 @@
  * Shows a fixed-size, borderless splash window filled with a stretched bitmap, kept on top of
  * other windows and centered on screen, with no control box or minimize and maximize buttons.
  */
-using System.ComponentModel;
 using System.Windows.Forms;
-using System.Drawing;
-using Microsoft.WindowsAPICodePack.Dialogs;
-using AssetsTools.NET.Extra;
-using AssetsTools.NET;
-using AssetsManager = AssetsTools.NET.Extra.AssetsManager;
-using Newtonsoft.Json.Linq;
-using Newtonsoft.Json;
 
 namespace DaldaDor
 {
